@@ -149,6 +149,9 @@ public class MenuManager : MonoBehaviour {
 
 	}
 	public void HidePanel (RectTransform panelRect) {
+		
+		panelRect.anchoredPosition = new Vector2 (0f, 3000f);
+
 	}
 
 

@@ -513,7 +513,7 @@ public class PlayerController : MonoBehaviour
 		counter_Star = PTC.starAmount;
 		starText.text = counter_Star.ToString();
 		
-		if(gm.gameState == GameManager.GameStates.Play)
+		if(gm.gameState == GameManager.GameState.Play)
 		{
 			t += Time.deltaTime;
 			

@@ -8,6 +8,11 @@ public class attackPeople : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		// Counts down the time PlayerAttack armed it with, then turns the hitbox off.
+		t -= Time.deltaTime;
+		if (t <= 0) {
+			gameObject.SetActive (false);
+		}
 	}
 	/// <summary>
 	/// Only "rat" objects are hit; they need a canBeDestroy component. Any other tag marks the

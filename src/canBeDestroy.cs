@@ -5,6 +5,9 @@ public class canBeDestroy : MonoBehaviour {
 	public GameObject scoreText;
 	public Vector3 scorePos;
 	public bool isMan;
+	public bool isStreetlight;
+	public bool isHydrant;
+	public bool isTrash;
 	public bool destr;
 	public GameObject cube;
 	public GameObject RagdollThis;
@@ -31,6 +34,9 @@ public class canBeDestroy : MonoBehaviour {
 		GameObject textScore = Instantiate(scoreText, scorePos, Quaternion.identity) as GameObject;
 			
 		destr = true;
+		if (isStreetlight) GameObject.Find ("GameManager").GetComponent<PlayerController>().counter_Streetlights++;
+		if (isHydrant) GameObject.Find ("GameManager").GetComponent<PlayerController>().counter_Hydrants++;
+		if (isTrash) GameObject.Find ("GameManager").GetComponent<PlayerController>().counter_Trash++;
 		if (isMan){
 			GetComponent<NavMeshAgent>().enabled = false;
 			GameObject.Find ("GameManager").GetComponent<PlayerController>().counter_People++;
