@@ -65,7 +65,7 @@ public static class Host {
 			try {
 				m.Invoke (script, args);
 			} catch (TargetInvocationException e) {
-				Console.WriteLine (e.InnerException);
+				Console.WriteLine (e.InnerException.GetType ().Name + " in " + w [2] + ": " + e.InnerException.Message);
 			}
 			Engine.Flush ();
 			return;
