@@ -36,10 +36,8 @@ public static class Host {
 			case "show": Show (); return;
 			}
 			Console.WriteLine ("Unknown command: " + line);
-		} catch (KeyNotFoundException e) {
-			Console.WriteLine (e.Message);
-		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException) {
-			Console.WriteLine ("Can't do: " + line);
+		} catch (Exception e) {
+			Console.WriteLine (e is KeyNotFoundException ? e.Message : "Can't do: " + line);
 		}
 	}
 
@@ -55,8 +53,8 @@ public static class Host {
 	// parameter's type.
 	static void Click (string[] w) {
 		foreach (MonoBehaviour script in Find (w [1]).GetComponents<MonoBehaviour> ()) {
-			MethodInfo m = script.GetType ().GetMethod (w [2]);
-			if (m == null || m.GetParameters ().Length != w.Length - 3) continue;
+			MethodInfo m = Array.Find (script.GetType ().GetMethods (), f => f.Name == w [2] && f.GetParameters ().Length == w.Length - 3);
+			if (m == null) continue;
 			object[] args = null;
 			if (w.Length > 3) {
 				Type t = m.GetParameters () [0].ParameterType;
