@@ -76,7 +76,7 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		internal List<Component> components = new List<Component> ();
 		internal bool inScene = true;
-		public Transform transform;
+		public Transform transform { get; internal set; }
 		public string tag = "Untagged";
 		public int layer;
 		public bool activeSelf = true;
