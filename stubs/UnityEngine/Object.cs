@@ -81,7 +81,6 @@ namespace UnityEngine {
 		public int layer;
 		public bool activeSelf = true;
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name, params Type[] parts) {
 			this.name = name;
 			transform = Array.IndexOf (parts, typeof (RectTransform)) >= 0 ? new RectTransform () : new Transform ();
@@ -91,7 +90,6 @@ namespace UnityEngine {
 			Engine.objects.Add (this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
@@ -154,7 +152,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public bool CompareTag (string t) { return gameObject.tag == t; }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
@@ -167,8 +165,6 @@ namespace UnityEngine {
 		public bool enabled = true;
 	}
 
-	public class Coroutine { }
-
 	public class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
@@ -176,9 +172,8 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		// Runs to the first yield now; the rest when the engine's frames reach it.
-		public Coroutine StartCoroutine (IEnumerator routine) {
+		public void StartCoroutine (IEnumerator routine) {
 			Engine.Step (new Engine.Routine { owner = this, body = routine });
-			return new Coroutine ();
 		}
 		public void InvokeRepeating (string methodName, float time, float repeatRate) {
 			Engine.routines.Add (new Engine.Routine { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
