@@ -34,6 +34,7 @@ public static class Host {
 			case "fire": Engine.Click (Number<float> (w [1]), Number<float> (w [2])); return;
 			case "gui": Engine.PressGui (string.Join (" ", w, 1, w.Length - 1)); return;
 			case "show": Show (); return;
+			case "where": Where (w [1]); return;
 			}
 			Console.WriteLine ("Unknown command: " + line);
 		} catch (Exception e) {
@@ -69,6 +70,21 @@ public static class Host {
 			return;
 		}
 		throw new KeyNotFoundException ("No method " + w [2] + " on " + w [1]);
+	}
+
+	// Where each active object of that name is, how it moves and what colour it shines.
+	static void Where (string name) {
+		Find (name);
+		foreach (GameObject g in Engine.objects.ToArray ()) {
+			if (!g.activeInHierarchy || g.name != name) continue;
+			Transform t = g.transform;
+			string line = "  " + name + ": at " + t.position + ", turn " + t.eulerAngles + ", scale " + t.localScale;
+			Rigidbody body = g.GetComponent<Rigidbody> ();
+			if (body != null) line += ", velocity " + body.velocity + ", force " + body.force;
+			Light light = g.GetComponent<Light> ();
+			if (light != null) line += ", light " + string.Format (CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", light.color.r, light.color.g, light.color.b);
+			Console.WriteLine (line);
+		}
 	}
 
 	// What a player would see.
