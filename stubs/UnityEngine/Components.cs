@@ -25,11 +25,11 @@ namespace UnityEngine {
 
 	// Keeps its velocity, the forces added and its flags; it moves nothing.
 	public class Rigidbody : Component {
-		public Vector3 velocity, force, torque;
+		public Vector3 velocity, force;
 		public bool isKinematic, useGravity = true, detectCollisions = true;
 		public RigidbodyConstraints constraints;
 		public void AddForce (Vector3 f) { force += f; }
-		public void AddTorque (Vector3 t) { torque += t; }
+		public void AddTorque (Vector3 t) { }
 	}
 
 	public class Light : Behaviour {

@@ -27,7 +27,7 @@ namespace UnityEngine {
 
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross (Vector3 a, Vector3 b) {
+		internal static Vector3 Cross (Vector3 a, Vector3 b) {
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
@@ -79,7 +79,7 @@ namespace UnityEngine {
 			return Euler ((float)(-Math.Asin (f.y) * 180 / Math.PI), (float)(Math.Atan2 (f.x, f.z) * 180 / Math.PI), 0);
 		}
 
-		public static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) {
 			t = Mathf.Clamp01 (t);
@@ -114,7 +114,7 @@ namespace UnityEngine {
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Round (float f) { return (float)Math.Round (f); }
 		public static int Clamp (int value, int min, int max) { return Math.Max (min, Math.Min (max, value)); }
-		public static float Clamp01 (float value) { return Math.Max (0, Math.Min (1, value)); }
+		internal static float Clamp01 (float value) { return Math.Max (0, Math.Min (1, value)); }
 	}
 
 	public struct Color {
