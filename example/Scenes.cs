@@ -242,7 +242,7 @@ public static class Scenes {
 		float[] nx = { 100, 100, 105, 105 }, nz = { 0, 5, 5, 0 };
 		GameObject[] nodes = new GameObject[4];
 		for (int i = 0; i < 4; i++) {
-			nodes [i] = Obj ("Node" + (i + 1), null, "Node", nx [i], 0, nz [i], typeof (MeshRenderer), typeof (Collider));
+			nodes [i] = Obj ("Node" + (i + 1), null, "Node", nx [i], 0, nz [i], typeof (MeshRenderer), typeof (Collider), typeof (Rigidbody));
 			nodes [i].transform.rotation = Quaternion.Euler (0, 90 * i, 0);
 			Waypoint wp = nodes [i].AddComponent<Waypoint> ();
 			wp.possibleNodes = new GameObject[4];

@@ -266,13 +266,13 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Score is written from XP, not from Score. Health, energy and food are raised to floors of
-	/// 40, 40 and 25 before saving, so a stored value is never below those.
+	/// Score is written as the loaded Score plus this session's XP. Health, energy and food are
+	/// raised to floors of 40, 40 and 25 before saving, so a stored value is never below those.
 	/// </summary>
 	void SavePlayerData () {
 		PlayerPrefs.SetInt ("LevelCurrent", playerInfo.LevelCurrent);
 		PlayerPrefs.SetInt ("LevelEnded", playerInfo.LevelEnded);
-		PlayerPrefs.SetInt ("Score", playerInfo.XP);
+		PlayerPrefs.SetInt ("Score", playerInfo.Score + playerInfo.XP);
 		PlayerPrefs.SetInt ("coins", playerInfo.coins);
 
 		if (playerInfo.PHEALTH < 40) {

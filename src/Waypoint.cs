@@ -108,8 +108,8 @@ public class Waypoint : MonoBehaviour {
 		        }
 			}
 		}
-		// Needs a Rigidbody whenever noCollisions is false.
-		if (!noCollisions){
+		// Needs a Rigidbody whenever noCollisions is set.
+		if (noCollisions){
 			GetComponent<Rigidbody>().detectCollisions = false;
 		}
     }

@@ -43,6 +43,7 @@ public class optimizeLOD : MonoBehaviour {
 		if(x >= g.Length)
 			x = 0;
 		
+		if(g.Length > 0)
 		if(Vector3.Distance(g[x].transform.position,transform.position) < dist)
 		g[x].SetActive (true);
 		else
@@ -52,7 +53,7 @@ public class optimizeLOD : MonoBehaviour {
 		b++;
 		if(b >= gd.Length)
 			b = 0;
-		if(gd[b] != null)
+		if(gd.Length > 0 && gd[b] != null)
 		if(Vector3.Distance(gd[b].transform.position,transform.position) < (dist/1.5f))
 		gd[b].SetActive (true);
 		else
@@ -63,7 +64,7 @@ public class optimizeLOD : MonoBehaviour {
 		c++;
 		if(c >= gb.Length)
 			c = 0;
-		if(gb[c] != null)
+		if(gb.Length > 0 && gb[c] != null)
 		if(Vector3.Distance(gb[c].transform.position,transform.position) < (dist/1.5f))
 		gb[c].SetActive (true);
 		else

@@ -36,8 +36,8 @@ public class spawnbotonwp : MonoBehaviour {
 		// RandomCount chance per pass. With RandomCount 1 or less Random.Range never returns 1, so
 		// the check is always false.
 		while (countbot < maxbot) {
-			// The loop starts at 1 to skip index 0, which is this object's own WP if it has one.
-			for (int i = 1; i < WP.Length; i++) {
+			// The loop skips index 0 only when it is this object's own WP.
+			for (int i = GetComponent<WP> () != null ? 1 : 0; i < WP.Length; i++) {
 				if (maxbot > countbot && Random.Range (0, RandomCount) == 1) {
 					Vector3 pos1 = WP[i].transform.position - res_car.transform.position;
 					float dist1 = pos1.magnitude;
@@ -102,7 +102,7 @@ public class spawnbotonwp : MonoBehaviour {
 			randomDestroy ();
 
 		
-		for (int i = 1; i < WP.Length; i++) {
+		for (int i = GetComponent<WP> () != null ? 1 : 0; i < WP.Length; i++) {
 
 				if (maxbot > countbot) {
 					Vector3 pos1 = WP[i].transform.position - res_car.transform.position;

@@ -93,7 +93,7 @@ public class GameTests : Play {
 
 	[Fact]
 	public void AButtTakesABotsHealthShownInPipsAndAKillGivesXP () {
-		Open ("game", "LevelCurrent=2");
+		Open ("game", "LevelCurrent=2", "Score=100");
 		Do ("enter PlayerTrigger Bot", "click GameManager PlayerAttack", "frames 1");
 		Assert.Equal (10, Get<ManAI> ("Bot").healthCurrent);
 		Assert.True (Exists ("Pip4"));
@@ -102,6 +102,8 @@ public class GameTests : Play {
 		Do ("frames 50", "click GameManager PlayerAttack");
 		Assert.Equal (0, Get<ManAI> ("Bot").healthCurrent);
 		Assert.Equal (50, Pc.GetXP ());
+		Do ("click GameManager LevelRestart", "frames 1", "click GameManager LoadMenu");
+		Assert.Equal (150, PlayerPrefs.GetInt ("Score"));
 	}
 
 	[Fact]

@@ -75,6 +75,10 @@ public class WorldTests : Play {
 		Assert.False (Exists ("Probe"));
 		Assert.Equal (Vector3.zero, Get<Transform> ("PinnedPanel").localPosition);
 		Assert.Equal ("CITY", TextOf ("Shadow"));
+		Engine.scenes ["game"] += () => GameObject.Find ("TreeNear").tag = GameObject.Find ("TreeFar").tag = GameObject.Find ("Dog").tag = "Untagged";
+		Open ("game", "LevelCurrent=2");
+		Do ("frames 1");
+		Assert.False (Exists ("Bird"));
 	}
 
 	[Fact]
