@@ -184,20 +184,13 @@ public class PlayerController : MonoBehaviour
 			tutortextcount = 1;
 		}
 		
-		// With btrash set, every "TR" tagged object is destroyed; the position and random number
-		// computed per object are not used.
+		// With btrash set, every "TR" tagged object is destroyed.
 		GameObject[] h = GameObject.FindGameObjectsWithTag("TR");
 		if(btrash)
 		{
 		for(int i = 0; i < h.Length; i++)
 		{
-		Vector3 pcr = h[i].transform.position + new Vector3(0, 1, 0);
-
-		
 		Destroy(h[i]);
-		int no = UnityEngine.Random.Range(1, 5);
-		
-		
 		}
 		}
 		
@@ -292,8 +285,6 @@ public class PlayerController : MonoBehaviour
 		if(attackf == 0)
 		{
 		
-		bool dm = false;
-			
 		// Draws from 1 to 5, so one attack in five on average costs one energy point; energy is
 		// floored at zero.
 		if(UnityEngine.Random.Range(1, 6) == 2)
@@ -319,13 +310,11 @@ public class PlayerController : MonoBehaviour
 		
 			if(PTC.colobj.GetComponent<ManAI>().healthCurrent <= 0)
 			{
-				dm = true;	
 				gm.playerInfo.XP+=50;
 			}
 		
 		
 		}
-		dm = true;
 		}
 		
 	

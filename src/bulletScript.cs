@@ -17,7 +17,7 @@ public class bulletScript : MonoBehaviour {
 	}
 	
 	void Explosion () {
-		GameObject exple = Instantiate(explosion, transform.position, Quaternion.identity) as GameObject;
+		Instantiate(explosion, transform.position, Quaternion.identity);
 		Destroy(gameObject);
 	}
 	void OnCollisionEnter(Collision coll){

@@ -31,7 +31,7 @@ public class canBeDestroy : MonoBehaviour {
 		gameObject.name = "susla";
 		// The text is set on the template before cloning, so the spawned copy shows this score.
 		scoreText.GetComponent<TextMesh>().text = "+ " + score.ToString();	
-		GameObject textScore = Instantiate(scoreText, scorePos, Quaternion.identity) as GameObject;
+		Instantiate(scoreText, scorePos, Quaternion.identity);
 			
 		destr = true;
 		if (isStreetlight) GameObject.Find ("GameManager").GetComponent<PlayerController>().counter_Streetlights++;

@@ -22,7 +22,7 @@ public class carDestroy : MonoBehaviour {
 		gm.GetComponent<GameManager>().plc.counter_CarDestroy++;
 		scorePos = new Vector3(transform.position.x,transform.position.y +0.7f,transform.position.z);
 		scoreText.GetComponent<TextMesh>().text = "+ " + score.ToString();	
-		GameObject textScore = Instantiate(scoreText, scorePos, Quaternion.identity) as GameObject;
+		Instantiate(scoreText, scorePos, Quaternion.identity);
 				
 		// The NavMeshAgent and Car are switched off so the Rigidbody alone moves the car once it
 		// is non-kinematic. The object is still removed at end of frame.

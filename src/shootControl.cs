@@ -42,7 +42,7 @@ public class shootControl : MonoBehaviour {
 			bazookaAnim[i].Play("shoot");
 			// Speed is written to the prefab before cloning so each spawned bullet carries it.
 			bullet.GetComponent<bulletScript>().speed = speed;
-			GameObject bl = Instantiate(bullet,shootPoints[i].position, Quaternion.identity) as GameObject;
+			Instantiate(bullet,shootPoints[i].position, Quaternion.identity);
 		}
 		bulletAmount--;
 		
