@@ -18,7 +18,7 @@ public class HealthIndicator : MonoBehaviour
 		{
 			// Health as tenths minus 0.1, so a pip lights only when strictly exceeded: 50/100
 			// gives 4.9, lighting pips 0 to 4.
-			proc = (float)botc.healthCurrent/(float)botc.healthMax*10-0.1f;
+			proc = (float)botc.healthCurrent/botc.healthMax*10-0.1f;
 			if(proc > i)
 			{
 				ind[i].SetActive(true);

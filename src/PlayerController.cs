@@ -493,9 +493,9 @@ public class PlayerController : MonoBehaviour
 		if(foodCurrent > foodMax)
 		foodCurrent = foodMax;
 		
-		barHealth.fillAmount = (float)healthCurrent/(float)healthMax;
-		barEnergy.fillAmount = (float)energyCurrent/(float)energyMax;
-		barFood.fillAmount = (float)foodCurrent/(float)foodMax;
+		barHealth.fillAmount = (float)healthCurrent/healthMax;
+		barEnergy.fillAmount = (float)energyCurrent/energyMax;
+		barFood.fillAmount = (float)foodCurrent/foodMax;
 		
 		// PTC owns the star total; counter_Star is only a mirror, so changes to it outside WINWIN
 		// are overwritten.

@@ -46,7 +46,7 @@ public class spawnbotonwp : MonoBehaviour {
 						
 					// Integer Random.Range excludes its upper bound, so the index is already
 					// within 0..Length-1.
-					int index = (int)(Mathf.Round(Random.Range (0, carAIs.Length)));
+					int index = Random.Range (0, carAIs.Length);
 					if (index > carAIs.Length) {
 						index = carAIs.Length - 1;
 					}
@@ -112,7 +112,7 @@ public class spawnbotonwp : MonoBehaviour {
 					if (lowDist < dist1&&dist1<HightDist)
 					{
 
-						int index = (int)(Mathf.Round(Random.Range (0, carAIs.Length)));
+						int index = Random.Range (0, carAIs.Length);
 						if (index > carAIs.Length) {
 							index = carAIs.Length - 1;
 						}

@@ -112,7 +112,6 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static float Round (float f) { return (float)Math.Round (f); }
 		public static int Clamp (int value, int min, int max) { return Math.Max (min, Math.Min (max, value)); }
 		internal static float Clamp01 (float value) { return Math.Max (0, Math.Min (1, value)); }
 	}
