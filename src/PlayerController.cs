@@ -115,8 +115,6 @@ public class PlayerController : MonoBehaviour
 			energyCurrent = gm.playerInfo.PENERGY;
 			foodCurrent = gm.playerInfo.PFOOD;
 		}
-		
-		gm.playerInfo.XP = 0;
 
 		if(gm.playerInfo.LevelCurrent == 1)
 		{
@@ -438,13 +436,11 @@ public class PlayerController : MonoBehaviour
 		gm.playerInfo.PHEALTH = healthCurrent;
 		gm.playerInfo.PENERGY = energyCurrent;
 		gm.playerInfo.PFOOD = foodCurrent;
-		gm.playerInfo.XP = GetXP();
 		
 		SoundPlay("soundWin");
 		// GameMenu must exist and be active for Find to reach it here.
 		GameObject.Find("GameMenu").SetActive(false);
 		winXP.text = GetXP().ToString();
-		gm.playerInfo.XP = GetXP();
 		gm.Win();
 	}
 	
