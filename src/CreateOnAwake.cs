@@ -8,6 +8,6 @@ public class CreateOnAwake : MonoBehaviour
 	/// </summary>
 	void Update () 
 	{
-		this.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+		this.GetComponent<RectTransform>().localPosition = Vector3.zero;
 	}
 }

@@ -145,7 +145,7 @@ public class MenuManager : MonoBehaviour {
 
 	public void ShowPanel (RectTransform panelRect) {
 		
-		panelRect.anchoredPosition = new Vector2 (0f, 0f);
+		panelRect.anchoredPosition = Vector2.zero;
 
 	}
 	public void HidePanel (RectTransform panelRect) {

@@ -40,7 +40,7 @@ public class canBeDestroy : MonoBehaviour {
 		if (isMan){
 			GetComponent<NavMeshAgent>().enabled = false;
 			GameObject.Find ("GameManager").GetComponent<PlayerController>().counter_People++;
-			Instantiate(RagdollThis,transform.position,Quaternion.Euler(new Vector3(0,0,0)));
+			Instantiate(RagdollThis,transform.position,Quaternion.identity);
 			// Destroy takes effect at end of frame, so the Rigidbody calls below still run on this
 			// object.
 			Destroy(gameObject);
