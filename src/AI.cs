@@ -90,7 +90,7 @@ public class AI : MonoBehaviour
 	/// </summary>
 	public GameObject FindStartNode () {
 
-		GameObject gos = gameObject;
+		GameObject closest = gameObject;
 		GameObject[] gameObjs = GameObject.FindGameObjectsWithTag("Node") ;
 		float closestDist = float.PositiveInfinity;
 		Vector3 currTransPos = transform.position;
@@ -99,11 +99,11 @@ public class AI : MonoBehaviour
 			Vector3 diff = (go.transform.position - currTransPos);
 			float currDist = diff.sqrMagnitude;
 			if(currDist < closestDist){
-				gos = go;
+				closest = go;
 				closestDist = currDist;
 			}
 		}
-		return gos;
+		return closest;
 	}
 	void LateUpdate ()
 	{

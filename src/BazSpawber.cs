@@ -32,10 +32,10 @@ public class BazSpawber : MonoBehaviour {
 					spawnTimer -= Time.deltaTime;
 				} else {
 					baz.GetComponent<quarterObjects> ().needShow = true;
-					GameObject Baz = Instantiate (baz, startPos, startRot) as GameObject;
+					GameObject pickup = Instantiate (baz, startPos, startRot) as GameObject;
 					// Parenting lets the next frame's child check find this copy, which resets
 					// spawnTimer to 10 and stops spawning.
-					Baz.transform.parent = this.transform;
+					pickup.transform.parent = this.transform;
 				}
 			} else {
 				spawnTimer = 10;

@@ -78,8 +78,8 @@ public class GameManager : MonoBehaviour {
 	}
 
 	//	TIMESCALE
-	public void SetPlaySpeed(float di){
-		Time.timeScale = di;
+	public void SetPlaySpeed(float speed){
+		Time.timeScale = speed;
 	}
 
 	//	STATE

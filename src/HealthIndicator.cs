@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class HealthIndicator : MonoBehaviour
 {
-	GameObject p;
+	GameObject cam;
 	public BotController botc;
 	public GameObject[] ind;
 	public GameObject[] indb;
 	public float proc;
 	void Awake()
 	{
-		p = GameObject.Find("Camera");
+		cam = GameObject.Find("Camera");
 	}
 	
 	void Update () 
@@ -31,6 +31,6 @@ public class HealthIndicator : MonoBehaviour
 			}
 		}
 		// Faces the object named "Camera" so the bar stays readable.
-		transform.LookAt(p.transform.position);
+		transform.LookAt(cam.transform.position);
 	}
 }

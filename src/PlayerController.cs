@@ -183,12 +183,12 @@ public class PlayerController : MonoBehaviour
 		}
 		
 		// With btrash set, every "TR" tagged object is destroyed.
-		GameObject[] h = GameObject.FindGameObjectsWithTag("TR");
+		GameObject[] trash = GameObject.FindGameObjectsWithTag("TR");
 		if(btrash)
 		{
-		for(int i = 0; i < h.Length; i++)
+		for(int i = 0; i < trash.Length; i++)
 		{
-		Destroy(h[i]);
+		Destroy(trash[i]);
 		}
 		}
 		

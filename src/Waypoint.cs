@@ -51,9 +51,7 @@ public class Waypoint : MonoBehaviour {
 		if (!manual){
 		
 	        Vector3 forwardDirection = transform.TransformDirection(Vector3.forward);
-	        // backwardDirection holds the local right axis, so slots 2 and 3 come from right and
-	        // left rays.
-	        Vector3 backwardDirection = transform.TransformDirection(Vector3.right);
+	        Vector3 rightDirection = transform.TransformDirection(Vector3.right);
 	        Vector3 upDirection = transform.TransformDirection(Vector3.up);
 	
 	        RaycastHit hit = new RaycastHit();
@@ -73,14 +71,14 @@ public class Waypoint : MonoBehaviour {
 	            if (possibleNodes.Length > 1)
 	                possibleNodes[1] = hit.transform.gameObject;
 	        }
-	        if (Physics.Raycast(transform.position, backwardDirection, out hit, searchRange) && hit.transform.gameObject.tag == "Node")
+	        if (Physics.Raycast(transform.position, rightDirection, out hit, searchRange) && hit.transform.gameObject.tag == "Node")
 	        {
 	            // Draw the direction
 	            Debug.DrawLine(transform.position, hit.point, Color.red);
 	            if (possibleNodes.Length > 2)
 	                possibleNodes[2] = hit.transform.gameObject;
 	        }
-	        if (Physics.Raycast(transform.position, -backwardDirection, out hit, searchRange) && hit.transform.gameObject.tag == "Node")
+	        if (Physics.Raycast(transform.position, -rightDirection, out hit, searchRange) && hit.transform.gameObject.tag == "Node")
 	        {
 	            // Draw the direction
 	            Debug.DrawLine(transform.position, hit.point, Color.red);

@@ -14,11 +14,11 @@ public class optimizeLOD : MonoBehaviour {
 		// Arrays are captured once here; objects spawned later are never managed, and destroyed
 		// ones leave null slots.
 		g = GameObject.FindGameObjectsWithTag("gd");
-		gd = GameObject.FindGameObjectsWithTag("dog");
-		gb = GameObject.FindGameObjectsWithTag("bird");
+		dogs = GameObject.FindGameObjectsWithTag("dog");
+		birds = GameObject.FindGameObjectsWithTag("bird");
 		
-		Debug.Log(gb.Length);
-		Debug.Log(gd.Length);
+		Debug.Log(birds.Length);
+		Debug.Log(dogs.Length);
 	}
 	
 	int x;
@@ -28,9 +28,9 @@ public class optimizeLOD : MonoBehaviour {
 	int c;
 	
 	GameObject[] g;
-	GameObject[] gd;
+	GameObject[] dogs;
 	GameObject[] gr;
-	GameObject[] gb;
+	GameObject[] birds;
 	void Update () {
 		if(on)
 		{
@@ -51,24 +51,24 @@ public class optimizeLOD : MonoBehaviour {
 		
 		a++;
 		b++;
-		if(b >= gd.Length)
+		if(b >= dogs.Length)
 			b = 0;
-		if(gd.Length > 0 && gd[b] != null)
-		if(Vector3.Distance(gd[b].transform.position,transform.position) < (dist/1.5f))
-		gd[b].SetActive (true);
+		if(dogs.Length > 0 && dogs[b] != null)
+		if(Vector3.Distance(dogs[b].transform.position,transform.position) < (dist/1.5f))
+		dogs[b].SetActive (true);
 		else
-		gd[b].SetActive (false);
+		dogs[b].SetActive (false);
 		
 		
 		
 		c++;
-		if(c >= gb.Length)
+		if(c >= birds.Length)
 			c = 0;
-		if(gb.Length > 0 && gb[c] != null)
-		if(Vector3.Distance(gb[c].transform.position,transform.position) < (dist/1.5f))
-		gb[c].SetActive (true);
+		if(birds.Length > 0 && birds[c] != null)
+		if(Vector3.Distance(birds[c].transform.position,transform.position) < (dist/1.5f))
+		birds[c].SetActive (true);
 		else
-		gb[c].SetActive (false);
+		birds[c].SetActive (false);
 
 		
 		
