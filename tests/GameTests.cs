@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 to 16: the player's session in the game scene.
+// The player's session in the game scene.
 public class GameTests : Play {
 	static Transform Player { get { return Get<Transform> ("Player"); } }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 5: the menu scene.
+// The menu scene.
 public class MenuTests : Play {
 	static Transform Button (int level, string part) { return Menu.lvlButton [level - 1].transform.FindChild (part); }
 

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17 to 20: the city around the player.
+// The city around the player.
 public class WorldTests : Play {
 	static Car[] Traffic () {
 		return Array.FindAll ((Car[])UnityEngine.Object.FindObjectsOfType (typeof (Car)), c => c.spawnbot != null);
