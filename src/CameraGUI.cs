@@ -15,13 +15,13 @@ public class CameraGUI: MonoBehaviour {
     /// </summary>
     public void Awake() {
 	
-	GameObject[] gameObjs = GameObject.FindGameObjectsWithTag("Node") ;
-		foreach(GameObject go in gameObjs){
+	GameObject[] nodes = GameObject.FindGameObjectsWithTag("Node") ;
+		foreach(GameObject go in nodes){
 			x = x+1;
 		}
 
-		GameObject[] gameObjs2 = GameObject.FindGameObjectsWithTag("Player") ;
-		foreach(GameObject go in gameObjs2){
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player") ;
+		foreach(GameObject go in players){
 			y = y+1;
 		}
 	}

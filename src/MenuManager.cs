@@ -123,9 +123,9 @@ public class MenuManager : MonoBehaviour {
 
 
 	}
-	public void SetGameMode(int a)
+	public void SetGameMode(int mode)
 	{
-		playerInfo.GAMEMODE = a;
+		playerInfo.GAMEMODE = mode;
 	}
 
 	public void menuSetZero()
