@@ -7,7 +7,7 @@ namespace UnityEngine {
 		internal Transform parentTransform;
 		internal List<Transform> children = new List<Transform> ();
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		internal Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
 		public int childCount { get { return children.Count; } }
